@@ -325,6 +325,11 @@ namespace UHFConnector
             return _connected;
         }
 
+        private int SocketConnect()
+        {
+            return rfid_sp.Socket_ConnectSocket(ref sockClient, _ip, _port);
+        }
+
         void GetVersion(int ReaderNum)   //查询固件版本
         {
             byte HVer = 0;

@@ -12,16 +12,16 @@ using Connector = UHFConnector.UHFConnector;
 
 namespace UHFConnector.Tests
 {
-    // The jobs of ../shared/JOBS.md, each driven as the host drives the connector,
-    // against the reader stand-in on this machine.
-    public class JobTests : IDisposable
+    // Each test drives the connector as the host does, against the reader stand-in
+    // on this machine.
+    public class ConnectorTests : IDisposable
     {
         const string EpcA = "E2801160600002045A6B7C8D";
         const string EpcB = "E28011606000020411223344";
         readonly Reader _reader = new Reader(0);
         readonly Connector _connector;
 
-        public JobTests()
+        public ConnectorTests()
         {
             _connector = NewConnector();
         }

@@ -290,7 +290,7 @@ namespace UHFConnector
 
                     TimerCallback tcb = timerTagProcess;
                     
-                    timerTagRead = new Timer(tcb, null, 1000, (int) 200);
+                    timerTagRead = new Timer(tcb, null, 1000, 200);
 
                     TimerCallback tcb1 = timerScheduleProcess;
 
@@ -384,14 +384,14 @@ namespace UHFConnector
                     int H_temp = temp / 16;
                     int L_temp = temp % 16;
                     if (H_temp >= 0 && H_temp <= 9)
-                        H = (char)((byte)'0' + H_temp);
+                        H = (char)('0' + H_temp);
                     else
-                        H = (char)((byte)'7' + H_temp);
+                        H = (char)('7' + H_temp);
 
                     if (L_temp >= 0 && L_temp <= 9)
-                        L = (char)((byte)'0' + L_temp);
+                        L = (char)('0' + L_temp);
                     else
-                        L = (char)((byte)'7' + L_temp);
+                        L = (char)('7' + L_temp);
                     str = str + H + L;
                 }
             }

@@ -476,15 +476,15 @@ namespace UHFConnector
             try
             {
 
-                    byte MemPtr = 0;
-                    byte MemLen = 0;
+                    byte OutPort = 0;
+                    byte OutLevel = 0;
 
-                    MemPtr = 0x02;
+                    OutPort = 0x02;
                     if (manualClosing)
-                        MemLen = 0x01;
+                        OutLevel = 0x01;
                     else
-                        MemLen = 0x00;
-                    if (0 == rfid_sp.Config_SetOutPort(CS, MemPtr, MemLen, 0xFF))
+                        OutLevel = 0x00;
+                    if (0 == rfid_sp.Config_SetOutPort(CS, OutPort, OutLevel, 0xFF))
                     {
                         LogMessage("set reader outport IO port success. Open");
 
@@ -1606,10 +1606,10 @@ public override bool UnlockDoor(int delay, int doorNumber)
 {
             try
             {
-                    byte MemPtr = 0;
-                    byte MemLen = 0;
-                    MemPtr = 0x02;
-                    rfid_sp.Config_SetOutPort(CS, MemPtr, MemLen, 0xFF);
+                    byte OutPort = 0;
+                    byte OutLevel = 0;
+                    OutPort = 0x02;
+                    rfid_sp.Config_SetOutPort(CS, OutPort, OutLevel, 0xFF);
                     try
                     {
                         System.Threading.Thread.Sleep(1000);
@@ -1619,8 +1619,8 @@ public override bool UnlockDoor(int delay, int doorNumber)
 
                     }
 
-                    MemLen = 0x01;
-                    if (0 == rfid_sp.Config_SetOutPort(CS, MemPtr, MemLen, 0xFF))
+                    OutLevel = 0x01;
+                    if (0 == rfid_sp.Config_SetOutPort(CS, OutPort, OutLevel, 0xFF))
                     {
                         try
                         {
@@ -1631,8 +1631,8 @@ public override bool UnlockDoor(int delay, int doorNumber)
 
                         }
                         
-                        MemLen = 0x00;
-                        rfid_sp.Config_SetOutPort(CS, MemPtr, MemLen, 0xFF);
+                        OutLevel = 0x00;
+                        rfid_sp.Config_SetOutPort(CS, OutPort, OutLevel, 0xFF);
                         LogMessage("set reader outport IO port success. Open");
 
                         return true;

@@ -233,7 +233,7 @@ namespace UHFConnector
                                 S = String.Format("{0:X2}{1:X2}{2:X2}{3:X2}{4:X2}{5:X2}{6:X2}{7:X2}{8:X2}{9:X2}{10:X2}{11:X2}", BufData[i].Data[0], BufData[i].Data[1], BufData[i].Data[2], BufData[i].Data[3], BufData[i].Data[4], BufData[i].Data[5], BufData[i].Data[6], BufData[i].Data[7], BufData[i].Data[8], BufData[i].Data[9], BufData[i].Data[10], BufData[i].Data[11]);
                                 Array.Copy(BufData[i].Data, DataLen + j, UBuffer, 0, DataAddr);                            
                                 UStr = ByteToHexStr(UBuffer, DataAddr);
-                                Array.Clear(UBuffer, 0, 100);
+                                Array.Clear(UBuffer, 0, UBuffer.Length);
                                 S = UStr;
 
                                 if ( lastTagReadTime.AddSeconds(30) < DateTime.Now){
@@ -355,7 +355,7 @@ namespace UHFConnector
             String Itemstring="";
             byte MemPtr = 0x10;
             byte MemLen = 6;
-            byte[] PData = new byte[6];
+            byte[] PData = new byte[MemLen];
             byte RNum;
             RNum = (byte)(ReaderNum & 0xFF);
             

@@ -288,20 +288,14 @@ namespace UHFConnector
                     GetSerialNum(0xff);
 
 
-                    TimerCallback tcb = timerTagProcess;
-                    
-                    timerTagRead = new Timer(tcb, null, 1000, 200);
+                    timerTagRead = new Timer(timerTagProcess, null, 1000, 200);
 
-                    TimerCallback tcb1 = timerScheduleProcess;
-
-                    timerTagSchedule = new Timer(tcb1, null, 5000, 30000);
+                    timerTagSchedule = new Timer(timerScheduleProcess, null, 5000, 30000);
 
 
                     if (ping == null)
                     {
-                        TimerCallback tcb2 = checkConnection;
-
-                        ping = new Timer(tcb2, null, 30000 , 30000);
+                        ping = new Timer(checkConnection, null, 30000 , 30000);
 
                     }                        
 
